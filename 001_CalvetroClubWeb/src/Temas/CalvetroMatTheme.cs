@@ -1,0 +1,12 @@
+using MatBlazor;
+
+namespace Calvetro.Club.Web.Temas
+{
+    public class CalvetroMatTheme : MatTheme
+    {
+        public CalvetroMatTheme()
+        {
+            
+        }
+    }
+}

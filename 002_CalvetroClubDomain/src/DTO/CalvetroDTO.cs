@@ -1,0 +1,5 @@
+namespace Calvetro.Club.Domain.DTO;
+
+public abstract class CalvetroDTO
+{
+}
