@@ -2,7 +2,6 @@ using Microsoft.AspNetCore.Components;
 using Microsoft.AspNetCore.Components.Rendering;
 using Blazored.LocalStorage;
 using Calvetro.Club.Domain.DTO;
-using Calvetro.Club.Web.Pages.Espaco;
 using Calvetro.Club.Web.Pages.Master;
 using Calvetro.Club.Web.Services;
 using System.Collections.Generic;

@@ -1,7 +1,6 @@
 using Blazored.LocalStorage;
 using Calvetro.Club.Domain.DTO;
 using Calvetro.Club.Web.Classes;
-using Calvetro.Club.Web.Pages.Espaco;
 using Calvetro.Club.Web.Pages.Master;
 using Calvetro.Club.Web.Services;
 using Microsoft.AspNetCore.Components;
@@ -38,9 +37,9 @@ public class CalvetroAtualizarMural : CalvetroPage
     protected override void BuildRenderTree(RenderTreeBuilder builder)
     {
         builder.OpenComponent<CalvetroSearch<MensagemDTO>>(0);
-        builder.AddAttribute(1, "OnPesquisar", EventCallback.Factory.Create<string>(this, PesquisarTexto));
-        builder.AddAttribute(2, "itens", mensagens);
-        builder.AddAttribute(3, "pesquisaServidor", true);
+        builder.AddAttribute(1, "OnPesquisarTexto", EventCallback.Factory.Create<string>(this, PesquisarTexto));
+        builder.AddAttribute(2, "ListaDeItens", mensagens);
+        builder.AddAttribute(3, "isMuralPerguntas", true);
         builder.CloseComponent();
         builder.AddMarkupContent(4, "\n");
 

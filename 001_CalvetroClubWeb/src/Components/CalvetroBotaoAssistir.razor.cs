@@ -25,14 +25,14 @@ public class CalvetroBotaoAssistir : ComponentBase
     {
         if (!string.IsNullOrEmpty(Evento.URL))
         {
-            // In-person events always show it. Otherwise BotaoAssistir must be true (.Value throws
+            // Past events always show it. Otherwise BotaoAssistir must be true (.Value throws
             // when it is null), and a capacity limit also requires the member to be enrolled.
-            var exibir = EventoTipo == eEventoTipo.Presencial
+            var exibir = EventoTipo == eEventoTipo.Passado
                 || (Evento.BotaoAssistir.Value && (!Evento.Capacidade.HasValue || Evento.Inscrito == true));
 
             if (exibir)
             {
-                // Online events whose URL contains "clickmeeting" open in a separate window; every
+                // Upcoming events whose URL contains "clickmeeting" open in a separate window; every
                 // other case navigates inside the app.
                 if (AbrirAbaExterna(Evento.URL))
                 {
@@ -49,8 +49,8 @@ public class CalvetroBotaoAssistir : ComponentBase
                     builder.AddAttribute(7, "Unelevated", true);
                     builder.AddAttribute(8, "class", "button-assistir");
                     builder.AddAttribute(9, "onclick", EventCallback.Factory.Create<MouseEventArgs>(this, () => HandleBotaoClick(Evento.Id)));
-                    // For in-person events the button stays disabled until a promotion URL exists.
-                    builder.AddAttribute(10, "Disabled", EventoTipo == eEventoTipo.Presencial && string.IsNullOrEmpty(Evento.URLDivulgacao));
+                    // For past events the button stays disabled until the recording address exists.
+                    builder.AddAttribute(10, "Disabled", EventoTipo == eEventoTipo.Passado && string.IsNullOrEmpty(Evento.URLDivulgacao));
                     builder.AddAttribute(11, "ChildContent", (RenderFragment)(botao => botao.AddContent(12, "Assistir ")));
                     builder.CloseComponent();
                 }
@@ -67,7 +67,7 @@ public class CalvetroBotaoAssistir : ComponentBase
 
     private bool AbrirAbaExterna(string url)
     {
-        if (EventoTipo == eEventoTipo.Online && url.Contains("clickmeeting"))
+        if (EventoTipo == eEventoTipo.Futuro && url.Contains("clickmeeting"))
             return true;
 
         return false;

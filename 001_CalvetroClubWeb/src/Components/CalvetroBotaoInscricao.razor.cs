@@ -1,6 +1,5 @@
 using Blazored.LocalStorage;
 using Calvetro.Club.Domain.DTO;
-using Calvetro.Club.Domain.Entities;
 using Calvetro.Club.Domain.Enums;
 using Calvetro.Club.Web.Classes;
 using Calvetro.Club.Web.Pages.Master;

@@ -20,7 +20,7 @@ namespace Calvetro.Club.Web.Components
         string BuscarClasse()
         {
             return "demo-mat-card-content mat-layout-grid-cell-span-1 div-data "
-                + (this.EventoTipo == eEventoTipo.EVENTO ? "color-ev-futuros" : "color-ev-passados");
+                + (this.EventoTipo == eEventoTipo.Futuro ? "color-ev-futuros" : "color-ev-passados");
         }
     }
 }

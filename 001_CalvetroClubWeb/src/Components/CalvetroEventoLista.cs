@@ -62,8 +62,8 @@ namespace Calvetro.Club.Web.Components
         protected override void BuildRenderTree(RenderTreeBuilder builder)
         {
             builder.OpenComponent<CalvetroCardPesquisa<MidiaDTO>>(0);
-            builder.AddAttribute(1, "PesquisarTexto", EventCallback.Factory.Create<string>(this, PesquisarTexto));
-            builder.AddAttribute(2, "Entidades", eventos);
+            builder.AddAttribute(1, "OnPesquisarTexto", EventCallback.Factory.Create<string>(this, PesquisarTexto));
+            builder.AddAttribute(2, "ListaDeItens", eventos);
             builder.CloseComponent();
 
             if (tags.Count() > 0)

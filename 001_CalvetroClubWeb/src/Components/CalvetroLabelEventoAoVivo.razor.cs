@@ -15,9 +15,8 @@ namespace Calvetro.Club.Web.Components
 
         protected override void BuildRenderTree(RenderTreeBuilder __builder)
         {
-            // Evento and LabelAoVivo must both be set: reading .Value on a null LabelAoVivo
-            // throws, and the badge is shown only when it is true.
-            if (Evento.LabelAoVivo.Value)
+            // Evento must be set; the badge is shown only when LabelAoVivo is true.
+            if (Evento.LabelAoVivo == true)
             {
                 __builder.AddMarkupContent(0, "<div class=\"div-texto\"><span class=\"span-texto\"><span class=\"span-icon\">●</span> AO VIVO</span></div>");
             }

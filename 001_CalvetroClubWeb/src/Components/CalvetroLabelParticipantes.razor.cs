@@ -6,7 +6,7 @@ using Calvetro.Club.Domain.Enums;
 namespace Calvetro.Club.Web.Components
 {
     /// <summary>
-    /// Shows seat availability, only for interactive events that have a capacity set.
+    /// Shows seat availability, only for upcoming events that have a capacity set.
     /// </summary>
     public class CalvetroLabelParticipantes : ComponentBase
     {
@@ -27,7 +27,7 @@ namespace Calvetro.Club.Web.Components
 
         protected override void BuildRenderTree(RenderTreeBuilder __builder)
         {
-            if (EventoTipo == eEventoTipo.Interativo)
+            if (EventoTipo == eEventoTipo.Futuro)
             {
                 // With no capacity nothing is rendered, which also keeps BuscarTextoParticipantes
                 // from reading a null Capacidade.

@@ -16,16 +16,19 @@ public class CalvetroTable : ComponentBase
     {
         __builder.OpenElement(0, "div");
         __builder.AddAttribute(1, "class", "mat-layout-grid-cell mat-layout-grid-cell-span-6");
-        // The framework helper infers MatTable's item type from produtos. The false argument is
-        // passed as the attribute whose sequence is 5.
-        __Blazor.Calvetro.Club.Web.Components.CalvetroTable.TypeInference.CreateMatTable_0(__builder, 2, 3, produtos,
-            4, "mat-elevation-z5", 5, false, 6, new Microsoft.AspNetCore.Components.RenderFragment(__builder2 => {
+        // MatTable's item type is Produto, the type of produtos; paging is turned off.
+        __builder.OpenComponent<MatBlazor.MatTable<Produto>>(2);
+        __builder.AddAttribute(3, "Items", produtos);
+        __builder.AddAttribute(4, "class", "mat-elevation-z5");
+        __builder.AddAttribute(5, "ShowPaging", false);
+        __builder.AddAttribute(6, "MatTableHeader", new Microsoft.AspNetCore.Components.RenderFragment(__builder2 => {
             __builder2.AddMarkupContent(7, "<th>Id</th>\n            ");
             __builder2.AddMarkupContent(8, "<th>Produto</th>\n            ");
             __builder2.AddMarkupContent(9, "<th>Quantidade</th>\n            ");
             __builder2.AddMarkupContent(10, "<th>Valor</th>");
         }
-        ), 11, new Microsoft.AspNetCore.Components.RenderFragment<Calvetro.Club.Web.Classes.Produto>(context => __builder2 => {
+        ));
+        __builder.AddAttribute(11, "MatTableRow", new Microsoft.AspNetCore.Components.RenderFragment<Calvetro.Club.Web.Classes.Produto>(context => __builder2 => {
             __builder2.OpenElement(12, "td");
             __builder2.AddContent(13, context.ProdutoId);
             __builder2.CloseElement();
@@ -45,6 +48,7 @@ public class CalvetroTable : ComponentBase
             __builder2.CloseElement();
         }
         ));
+        __builder.CloseComponent();
         __builder.CloseElement();
         __builder.AddMarkupContent(23, "\n\n\n");
         // Nothing in this component uses custom-table, so this rule has no effect here.

@@ -21,7 +21,7 @@ public static class EnumExtensions
                 .GetName();
     }
 
-    public static T BuscaEnumPorTexto<T>(string texto, bool ignoreCase = false)
+    public static T BuscaEnumPorTexto<T>(this string texto, bool ignoreCase = false)
     {
         return (T)System.Enum.Parse(typeof(T), texto, ignoreCase);
     }

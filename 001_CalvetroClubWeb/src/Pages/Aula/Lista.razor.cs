@@ -2,7 +2,6 @@ using Blazored.LocalStorage;
 using Calvetro.Club.Domain.DTO;
 using Calvetro.Club.Web.Classes;
 using Calvetro.Club.Web.Components;
-using Calvetro.Club.Web.Pages.Espaco;
 using Calvetro.Club.Web.Pages.Master;
 using Calvetro.Club.Web.Services;
 using Microsoft.AspNetCore.Components;

@@ -1,0 +1,11 @@
+namespace Calvetro.Club.Domain.Enum
+{
+    public enum eTipoRequest
+    {
+        Get,
+        Post,
+        PostFormData,
+        Delete,
+        Patch
+    }
+}

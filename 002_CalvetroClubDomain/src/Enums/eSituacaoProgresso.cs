@@ -1,0 +1,7 @@
+namespace Calvetro.Club.Domain.Enums
+{
+    public enum eSituacaoProgresso
+    {
+        Concluida
+    }
+}

@@ -1,0 +1,8 @@
+namespace Calvetro.Club.Domain.Enums
+{
+    public enum eSituacaoRegistro
+    {
+        Ativo,
+        Inativo
+    }
+}

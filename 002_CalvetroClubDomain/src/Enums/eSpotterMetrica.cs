@@ -1,0 +1,10 @@
+namespace Calvetro.Club.Domain.Enums
+{
+    public enum eSpotterMetrica
+    {
+        TempoLigacao,
+        QuantidadeLigacao,
+        AtividadesConcluidas,
+        LeadsCadastrados
+    }
+}
