@@ -1,0 +1,66 @@
+using System.Text.Json;
+using Blazored.LocalStorage;
+using Bunit;
+using Calvetro.Club.Service.Services;
+using CalvetroApi;
+using Microsoft.AspNetCore.Mvc.Testing;
+using Microsoft.Extensions.Configuration;
+using Microsoft.Extensions.DependencyInjection;
+
+namespace Calvetro.Club.Tests;
+
+/// <summary>
+/// Renders the app's pages and components as the app joins them, against the back-end stand-in
+/// hosted in-process (with its shipped data), the browser's local storage kept in a dictionary.
+/// </summary>
+public abstract class TesteWeb : BunitContext
+{
+    protected const string Senha = "calvetro-senha";
+    protected readonly WebApplicationFactory<Dados> Api = new();
+    private readonly Dictionary<string, JSRuntimeInvocationHandler<string>> leituras = new();
+
+    protected TesteWeb()
+    {
+        Services.AddSingleton<IConfiguration>(new ConfigurationBuilder()
+            .AddInMemoryCollection(new Dictionary<string, string> { ["Url_Api"] = "http://localhost/" }).Build());
+        Services.AddScoped(_ => Api.CreateClient());
+        Services.AddBlazoredLocalStorage();
+        Services.AddScoped<TituloService>();
+        JSInterop.Mode = JSRuntimeMode.Loose;
+        foreach (var chave in new[] { "tokenJWT", "AbaRecomendacoesInvisible" })
+        {
+            leituras[chave] = JSInterop.Setup<string>("localStorage.getItem", i => (string)i.Arguments[0] == chave);
+            leituras[chave].SetResult(null);
+        }
+        JSInterop.SetupVoid("localStorage.setItem", i => Guardar((string)i.Arguments[0], (string)i.Arguments[1])).SetVoidResult();
+        JSInterop.SetupVoid("localStorage.removeItem", i => Guardar((string)i.Arguments[0], null)).SetVoidResult();
+    }
+
+    private readonly Dictionary<string, string> ultimo = new();
+
+    /// <summary>What the app last stored under the key.</summary>
+    protected string Lido(string chave) => ultimo.GetValueOrDefault(chave);
+
+    private bool Guardar(string chave, string valor)
+    {
+        ultimo[chave] = valor;
+        leituras[chave].SetResult(valor);
+        return true;
+    }
+
+    /// <summary>Signs in through the stand-in, as Master/Index does, and stores the token.</summary>
+    protected string Entrar(int usuarioId = 1, string perfil = "Vendedor")
+    {
+        var cliente = Api.CreateClient();
+        cliente.DefaultRequestHeaders.Add("Authorization", Senha);
+        var token = cliente.GetStringAsync($"Usuario/Login?usuarioId={usuarioId}&empresaClienteId=2&nome=Ana&email=ana@calvetro.club&perfil={perfil}").Result;
+        Guardar("tokenJWT", JsonSerializer.Serialize(token));
+        return token;
+    }
+
+    protected override void Dispose(bool disposing)
+    {
+        base.Dispose(disposing);
+        Api.Dispose();
+    }
+}
