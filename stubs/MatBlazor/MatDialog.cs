@@ -19,9 +19,11 @@ public class MatDialog : MatElemento
         builder.OpenElement(0, "div");
         builder.AddMultipleAttributes(1, Attributes);
         builder.AddAttribute(2, "class", Juntar(Classe, "class"));
-        builder.OpenElement(3, "div");
-        builder.AddAttribute(4, "class", "mdc-dialog__surface");
-        builder.AddContent(5, ChildContent);
+        builder.AddAttribute(3, "style", "position: fixed; inset: 0; z-index: 10; display: flex; align-items: center; justify-content: center; background: rgba(0, 0, 0, 0.32);");
+        builder.OpenElement(4, "div");
+        builder.AddAttribute(5, "class", "mdc-dialog__surface");
+        builder.AddAttribute(6, "style", "position: relative; padding: 24px; background: #fff; border-radius: 4px;");
+        builder.AddContent(7, ChildContent);
         builder.CloseElement();
         builder.CloseElement();
     }
@@ -41,6 +43,7 @@ public class MatSnackbar : MatElemento
     [Parameter] public bool Leading { get; set; }
     protected override string Tag => "div";
     protected override string Classe => "mdc-snackbar mdc-snackbar--open" + (Leading ? " mdc-snackbar--leading" : "");
+    protected override string Estilo => "position: fixed; bottom: 16px; left: 16px; padding: 14px 16px; color: #fff; background: #333; border-radius: 4px;";
 
     protected override void BuildRenderTree(RenderTreeBuilder builder)
     {

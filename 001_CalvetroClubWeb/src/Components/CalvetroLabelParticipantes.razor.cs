@@ -20,8 +20,7 @@ namespace Calvetro.Club.Web.Components
         public eEventoTipo EventoTipo { get; set; }
 
         /// <summary>
-        /// Percentage of seats taken, set once at initialization; later parameter changes do not
-        /// recompute it, so text and colour can go stale.
+        /// Percentage of seats taken, recomputed whenever the counts are handed in.
         /// </summary>
         public double porcentagem = 0;
 
@@ -50,7 +49,7 @@ namespace Calvetro.Club.Web.Components
             __builder.AddMarkupContent(7, "<style>\n    .button-evento {\n        border-radius: 0;\n    }\n\n    .capacidade-disponivel {\n        color: #457AB7;\n    }\n\n    .capacidade-cheio {\n        color: red;\n    }\n\n    .capacidade-restante {\n        color: rgba(245, 132, 94, 1);    \n    }\n\n    .div-participantes {\n        display: flex;\n        align-items: center;\n        margin-bottom: 0;\n        font-weight: 300;\n    }\n</style>");
         }
 
-        protected override async Task OnInitializedAsync()
+        protected override async Task OnParametersSetAsync()
         {
             // Stays 0 unless both counts are present; for example 30 of 40 gives 75.
             if (Inscritos.HasValue && Capacidade.HasValue)
