@@ -1,7 +1,11 @@
 using System.Text.Json;
 using Blazored.LocalStorage;
 using Bunit;
+using System.Net.Http.Json;
+using Calvetro.Club.Domain.Helpers;
 using Calvetro.Club.Service.Services;
+using Calvetro.Club.Web.Components;
+using Microsoft.AspNetCore.Components;
 using CalvetroApi;
 using Microsoft.AspNetCore.Mvc.Testing;
 using Microsoft.Extensions.Configuration;
@@ -56,6 +60,38 @@ public abstract class TesteWeb : BunitContext
         var token = cliente.GetStringAsync($"Usuario/Login?usuarioId={usuarioId}&empresaClienteId=2&nome=Ana&email=ana@calvetro.club&perfil={perfil}").Result;
         Guardar("tokenJWT", JsonSerializer.Serialize(token));
         return token;
+    }
+
+    /// <summary>The address the app last navigated to.</summary>
+    protected string Endereco => Services.GetRequiredService<NavigationManager>().Uri;
+
+    /// <summary>What the browser's observer reports when the end of a list comes into view.</summary>
+    protected static void Rolar(IRenderedComponent<IComponent> pagina, int vez = 0)
+    {
+        var rolagem = pagina.FindComponents<InfiniteScroll>()[vez];
+        rolagem.InvokeAsync(rolagem.Instance.OnIntersection).Wait();
+    }
+
+    /// <summary>
+    /// Runs a click or a change once the element's handler is current: a component that renders
+    /// again after its own handler finished hands out new handler ids.
+    /// </summary>
+    protected static void Tentar(Action acao)
+    {
+        for (var vez = 0; ; vez++)
+        {
+            try { acao(); return; }
+            catch (Bunit.Rendering.UnknownEventHandlerIdException) when (vez < 50) { Thread.Sleep(100); }
+        }
+    }
+
+    /// <summary>A call to the stand-in as the member signed in with the token.</summary>
+    protected T Chamar<T>(string token, string caminho, object corpo = null)
+    {
+        var cliente = Api.CreateClient();
+        cliente.DefaultRequestHeaders.Add("Authorization", token);
+        var resposta = corpo == null ? cliente.GetAsync(caminho).Result : cliente.PostAsJsonAsync(caminho, corpo).Result;
+        return JsonCalvetro.Deserialize<T>(resposta.EnsureSuccessStatusCode().Content.ReadAsStringAsync().Result);
     }
 
     protected override void Dispose(bool disposing)
