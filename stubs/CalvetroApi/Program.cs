@@ -40,7 +40,11 @@ app.MapGet("UsuarioMidia/Recomendacoes", (HttpRequest req, Dados d) => Responder
 app.MapPost("UsuarioMidia/Salvar", async (HttpRequest req, Dados d, int MidiaId) =>
 {
     var progresso = await Corpo<eSituacaoProgresso>(req);
-    return Responder(req, d, membro => d.Progresso[(membro.CalvetroClubId, MidiaId)] = progresso);
+    return Responder(req, d, membro =>
+    {
+        d.Progresso[(membro.CalvetroClubId, MidiaId)] = progresso;
+        return true;
+    });
 });
 
 app.MapGet("Midia/BuscarAoVivo", (HttpRequest req, Dados d) => Responder(req, d, membro =>

@@ -122,8 +122,8 @@ public class EventosTestes : TesteWeb
         Entrar();
         var pagina = Render<Detalhe>(p => p.Add(x => x.Id, 9).Add(x => x.EventoTipo, eEventoTipo.Passado));
 
-        pagina.WaitForAssertion(() => Assert.Contains("Este evento já acabou!", pagina.Markup));
-        Assert.True(pagina.Find(".button-assistir").HasAttribute("disabled"));
+        pagina.WaitForAssertion(() => Assert.True(pagina.Find(".button-assistir").HasAttribute("disabled")));
+        Assert.Contains("Este evento já acabou!", pagina.Markup);
         Assert.Empty(pagina.FindAll("#button-agenda"));
     }
 
