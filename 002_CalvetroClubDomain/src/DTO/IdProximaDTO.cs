@@ -62,7 +62,7 @@ public class IdProximaDTO : CalvetroDTO
             }).ToList();
 
             var IdsComDoisDirecionamentos = listaIdGroupByProximaId.Where(x => x.ProximaId != null && x.Quantidade > 1).Select(x => x.ProximaId.Value).ToArray();
-            var IdsSemDirecionamentos = listaIdGroupByProximaId.Where(x => x.ProximaId != null && x.Quantidade == 0).Select(x => x.ProximaId.Value).ToArray();
+            var IdsSemDirecionamentos = listaDesordenada.Where(x => !listaDesordenada.Any(y => y.ProximaId == x.Id)).Select(x => x.Id).ToArray();
 
             ValidateAgrupamentos(IdsComDoisDirecionamentos, IdsSemDirecionamentos);
 
@@ -76,14 +76,14 @@ public class IdProximaDTO : CalvetroDTO
             {
                 if (anteriorId == 0)
                 {
-                    listaOrdenada2[i] = listaOrdenada.Where(x => x.ProximaId == null || x.ProximaId == 0).FirstOrDefault();
+                    listaOrdenada2[i] = listaOrdenada.Where(x => x.ProximaId == null || x.ProximaId == 0).FirstOrDefault() ?? throw new System.ComponentModel.DataAnnotations.ValidationException("Os apontamentos formam um ciclo.");
                     listaOrdenada2[i].Ordem = i + 1;
                     anteriorId = listaOrdenada2[i].Id;
                     i--;
                 }
                 else
                 {
-                    listaOrdenada2[i] = listaOrdenada.Where(x => x.ProximaId == anteriorId).FirstOrDefault();
+                    listaOrdenada2[i] = listaOrdenada.Where(x => x.ProximaId == anteriorId).FirstOrDefault() ?? throw new System.ComponentModel.DataAnnotations.ValidationException("Os apontamentos formam um ciclo.");
                     listaOrdenada2[i].Ordem = i + 1;
                     anteriorId = listaOrdenada2[i].Id;
                     i--;
@@ -117,7 +117,7 @@ public class IdProximaDTO : CalvetroDTO
             }).ToList();
 
             int[] IdsComDoisDirecionamentos = listaIdGroupByProximaId.Where(x => x.ProximaId != null && x.Quantidade > 1).Select(x => x.ProximaId.Value).ToArray();
-            int[] IdsSemDirecionamentos = listaIdGroupByProximaId.Where(x => x.ProximaId != null && x.Quantidade == 0).Select(x => x.ProximaId.Value).ToArray();
+            int[] IdsSemDirecionamentos = listaDesordenada.Where(x => !listaDesordenada.Any(y => y.ProximaId == x.Id)).Select(x => x.Id).ToArray();
 
             ValidateAgrupamentos(IdsComDoisDirecionamentos, IdsSemDirecionamentos);
 

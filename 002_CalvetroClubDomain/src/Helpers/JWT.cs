@@ -47,6 +47,8 @@ public static class JWT
 
     public static bool ValidateTokenWithCalvetroKey(string token)
     {
+        if (token.Split('.').Length != 3)
+            return false;
         var TokenSignatureFromOriginalSignature = Sign(token);
         return CompareSignatures(TokenSignatureFromOriginalSignature, token.Split('.')[2]);
     }
