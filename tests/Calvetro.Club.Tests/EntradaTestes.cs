@@ -11,7 +11,7 @@ public class EntradaTestes : TesteWeb
 {
     private IRenderedComponent<Index> Abrir(int usuarioId, string senha, string perfil = "vendedor") =>
         Render<Index>(p => p.Add(x => x.usuarioId, usuarioId).Add(x => x.empresaClienteId, 2).Add(x => x.email, "ana@calvetro.club")
-            .Add(x => x.senha, senha).Add(x => x.nome, "Ana").Add(x => x.perfil, perfil));
+            .Add(x => x.senha, senha).Add(x => x.nome, "Ana Lima & Cia").Add(x => x.perfil, perfil));
 
     [Fact]
     public void EntraGuardaOTokenMostraRecomendacoesEVaiParaOsEventosFuturos()
@@ -20,9 +20,10 @@ public class EntradaTestes : TesteWeb
         var pagina = Abrir(1, Senha);
 
         pagina.WaitForAssertion(() => Assert.EndsWith("/evento/lista/futuros", Services.GetRequiredService<NavigationManager>().Uri));
+        Assert.True(Services.GetRequiredService<Bunit.TestDoubles.BunitNavigationManager>().History.Single().Options.ReplaceHistoryEntry);
         var token = System.Text.Json.JsonSerializer.Deserialize<string>(Lido("tokenJWT"));
         Assert.True(JWT.ValidateTokenWithCalvetroKey(token));
-        Assert.Equal("Ana", JWT.Decode<TokenDTO>(token).Nome);
+        Assert.Equal("Ana Lima & Cia", JWT.Decode<TokenDTO>(token).Nome);
         aba.VerifyInvoke("exibeAbaRecomendacoes");
     }
 

@@ -71,6 +71,21 @@ public class EventosTestes : TesteWeb
         Assert.Contains("openNewWindow('http://localhost/evento/reuniao/1', 1300, 630);", JSInterop.Invocations["eval"].Single().Arguments);
         Assert.True(Chamar<MidiaDTO>(token, "Midia/Buscar?Id=1").Inscrito);
         Assert.Empty(pagina.FindAll("#dialog-aovivo"));
+
+        pagina.InvokeAsync(pagina.FindComponent<CalvetroModalAoVivo>().Instance.ParticiparEvento.InvokeAsync).Wait();
+        pagina.WaitForAssertion(() => Assert.Equal(2, JSInterop.Invocations["eval"].Count));
+        Assert.True(Chamar<MidiaDTO>(token, "Midia/Buscar?Id=1").Inscrito);
+    }
+
+    [Fact]
+    public void EventoSemSinalDeAssistirOuSemContagemDeInscritosNaoQuebraOCard()
+    {
+        var evento = new MidiaDTO { Id = 5, URL = "https://calvetro.club/sala", Capacidade = 40 };
+        var botao = Render<CalvetroBotaoAssistir>(p => p.Add(x => x.Evento, evento).Add(x => x.EventoTipo, eEventoTipo.Futuro));
+        Assert.Empty(botao.FindAll(".button-assistir"));
+
+        var vagas = Render<CalvetroLabelParticipantes>(p => p.Add(x => x.Capacidade, 40).Add(x => x.EventoTipo, eEventoTipo.Futuro));
+        Assert.Contains("Limite 40 participantes", vagas.Find(".capacidade-disponivel").TextContent);
     }
 
     [Fact]

@@ -79,8 +79,8 @@ public class CalvetroAtualizarMural : CalvetroPage
         {
             // A null midiaId is sent as 0.
             var mensagenstmp = await this.Get<List<MensagemDTO>>("Mensagem", "Listar", new ChaveValorDTO("midiaId", midiaId.GetValueOrDefault()), new ChaveValorDTO("Pagina", pagina), new ChaveValorDTO("texto", searchText));
-            // New results are appended without clearing, so a search adds its matches below the
-            // messages already shown.
+            // New results are appended; a search starts from the list that CalvetroSearch has
+            // already emptied, so its matches replace the messages shown.
             mensagens.AddRange(mensagenstmp);
         }
     }

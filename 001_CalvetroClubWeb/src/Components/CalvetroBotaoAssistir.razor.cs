@@ -25,10 +25,10 @@ public class CalvetroBotaoAssistir : ComponentBase
     {
         if (!string.IsNullOrEmpty(Evento.URL))
         {
-            // Past events always show it. Otherwise BotaoAssistir must be true (.Value throws
-            // when it is null), and a capacity limit also requires the member to be enrolled.
+            // Past events always show it. Otherwise BotaoAssistir must be true (null hides it),
+            // and a capacity limit also requires the member to be enrolled.
             var exibir = EventoTipo == eEventoTipo.Passado
-                || (Evento.BotaoAssistir.Value && (!Evento.Capacidade.HasValue || Evento.Inscrito == true));
+                || (Evento.BotaoAssistir == true && (!Evento.Capacidade.HasValue || Evento.Inscrito == true));
 
             if (exibir)
             {

@@ -221,6 +221,9 @@ namespace Calvetro.Club.Web.Components
                 // state.
                 inscrito = !inscrito;
                 response = await this.Post<bool>("MidiaInscricao", "Salvar", inscrito, new ChaveValorDTO("MidiaId", midia.Id.Value));
+                // Both flags follow the answer, so a second click neither posts a cancellation
+                // nor counts the member again.
+                midia.Inscrito = inscrito = response;
             
                 // The local count is raised without waiting for the response, so it goes up even
                 // if Salvar returns false.

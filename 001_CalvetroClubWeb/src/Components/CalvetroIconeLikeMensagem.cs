@@ -99,8 +99,8 @@ namespace Calvetro.Club.Web.Components
 
             buttonClicked = true;
 
-            // The icon flips before the server answers and stays flipped even if the post fails;
-            // only the count waits for success.
+            // The icon flips before the server answers and flips back if the post fails; only the
+            // count waits for success.
             liked = !liked;
 
             var isSuccess = await this.Post<bool>("MensagemLike", "Salvar", liked, new ChaveValorDTO("MensagemId",
@@ -109,6 +109,10 @@ namespace Calvetro.Club.Web.Components
             {
                 // The count never goes below zero: unliking at 0 leaves it at 0.
                 likes = liked ? likes + 1 : likes != 0 ? likes - 1 : likes;
+            }
+            else
+            {
+                liked = !liked;
             }
 
             buttonClicked = false;

@@ -68,17 +68,17 @@ namespace Calvetro.Club.Web.Components
             if (porcentagem < 50)
             {
                 // Under half full: blue while seats remain, red otherwise.
-                return $"icon-person {(Capacidade > Inscritos ? "capacidade-disponivel div-participantes" : "capacidade-cheio div-participantes")}";
+                return $"icon-person {(Capacidade > Inscritos.GetValueOrDefault() ? "capacidade-disponivel div-participantes" : "capacidade-cheio div-participantes")}";
             }
             return $"icon-person {(restando ? "capacidade-restante div-participantes" : "capacidade-cheio div-participantes")}";
         }
 
         /// <summary>
-        /// Requires both Inscritos and Capacidade; .Value throws when Inscritos is null.
+        /// Requires Capacidade; a null Inscritos counts as no one signed up.
         /// </summary>
         private string BuscarTextoParticipantes()
         {
-            if (Inscritos.Value == Capacidade.Value)
+            if (Inscritos.GetValueOrDefault() == Capacidade.Value)
             {
                 return "Todas as vagas ocupadas";
             }

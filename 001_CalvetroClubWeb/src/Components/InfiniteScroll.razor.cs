@@ -4,7 +4,7 @@ using Microsoft.JSInterop;
 
 namespace Calvetro.Club.Web.Components
 {
-    public class InfiniteScroll : ComponentBase
+    public class InfiniteScroll : ComponentBase, IDisposable
     {
         [Parameter]
         public RenderFragment ChildContent { get; set; }
@@ -32,6 +32,11 @@ namespace Calvetro.Club.Web.Components
                 objectRef = DotNetObjectReference.Create(this);
                 await JSRuntime.InvokeAsync<object>("Observer.Initialize", objectRef, ObserverTargetId);
             }
+        }
+
+        public void Dispose()
+        {
+            objectRef?.Dispose();
         }
 
         [JSInvokable]

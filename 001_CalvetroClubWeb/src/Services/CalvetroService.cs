@@ -59,7 +59,7 @@ namespace Calvetro.Club.Web.Services
 
             if (ArrayHelper.PossuiConteudo(parametros))
             {
-                urlCompleta += "?" + string.Join("&", parametros.Select(x => x.Chave + "=" + x.Valor).ToArray());
+                urlCompleta += "?" + string.Join("&", parametros.Select(x => x.Chave + "=" + Uri.EscapeDataString(x.Valor ?? "")).ToArray());
             }
 
             return _configuration.GetValue<String>("Url_Api") + urlCompleta;

@@ -94,8 +94,9 @@ public class Cadastro : CalvetroPage
             byteArray = new ByteArrayContent(stream.ToArray());
         }
         // The content type is copied from the browser's file entry, so the server sees the type
-        // the browser reported.
-        byteArray.Headers.ContentType = new MediaTypeHeaderValue(file.Type);
+        // the browser reported; a file whose type the browser cannot tell is sent without one.
+        if (!string.IsNullOrEmpty(file.Type))
+            byteArray.Headers.ContentType = new MediaTypeHeaderValue(file.Type);
     }
 
     private async Task Upload()

@@ -20,7 +20,7 @@ using System.Linq;
 namespace Calvetro.Club.Web.Pages.Master
 {
     [Route("/master/index/{usuarioId:int}/{empresaClienteId:int}/{email}/{senha}/{nome}/{perfil}")]
-    public class Index : CalvetroPage
+    public class Index : CalvetroPage, IAsyncDisposable
     {   
         [Inject] private IJSRuntime JSRuntime { get; set; }
         [Inject] private NavigationManager NavigationManager { get; set; }
@@ -56,7 +56,7 @@ namespace Calvetro.Club.Web.Pages.Master
         {
             service = new(_httpClient, _configuration, senha);
             await AoInicializar();
-            NavigationManager.NavigateTo("/evento/lista/futuros");
+            NavigationManager.NavigateTo("/evento/lista/futuros", replace: true);
         }
 
         private async Task AoInicializar()
@@ -96,8 +96,14 @@ namespace Calvetro.Club.Web.Pages.Master
         {
             if (email.Contains("-----"))
             {
-                email = HttpUtility.UrlEncode(email.Replace("-----", "+"));
+                email = email.Replace("-----", "+");
             }
+        }
+
+        public async ValueTask DisposeAsync()
+        {
+            if (_jsModule != null)
+                await _jsModule.DisposeAsync();
         }
     }
 }
