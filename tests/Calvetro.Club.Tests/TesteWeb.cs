@@ -25,6 +25,8 @@ public abstract class TesteWeb : BunitContext
 
     protected TesteWeb()
     {
+        // The first calls to the stand-in start it up, which on a busy machine outlasts bUnit's one second.
+        DefaultWaitTimeout = TimeSpan.FromSeconds(10);
         Services.AddSingleton<IConfiguration>(new ConfigurationBuilder()
             .AddInMemoryCollection(new Dictionary<string, string> { ["Url_Api"] = "http://localhost/" }).Build());
         Services.AddScoped(_ => Api.CreateClient());
