@@ -12,5 +12,5 @@ azurite=$!
 (cd stubs/CalvetroApi && exec dotnet bin/Debug/net10.0/CalvetroApi.dll) &
 api=$!
 trap 'kill $api; kill -9 $azurite' EXIT
-cd 001_CalvetroClubWeb/src
+cd Calvetro.Club.Web
 ASPNETCORE_ENVIRONMENT=Development dotnet bin/Debug/net10.0/Calvetro.Club.Web.dll --urls http://127.0.0.1:5000
