@@ -33,10 +33,10 @@ namespace Calvetro.Club.Web.Components
                 if (Capacidade != null)
                 {
                     __builder.OpenComponent<MatSubtitle2>(0);
-                    __builder.AddAttribute(1, "class", (object)BuscarClasses());
+                    __builder.AddAttribute(1, "class", BuscarClasses());
                     __builder.AddAttribute(2, "ChildContent", (RenderFragment)(__builder2 => {
                         __builder2.OpenComponent<MatIcon>(3);
-                        __builder2.AddAttribute(4, "Icon", (object)"person");
+                        __builder2.AddAttribute(4, "Icon", "person");
                         __builder2.CloseComponent();
                         __builder2.AddContent(5, " ");
                         __builder2.AddContent(6, BuscarTextoParticipantes());

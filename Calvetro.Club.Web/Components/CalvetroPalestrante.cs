@@ -36,9 +36,7 @@ public class CalvetroPalestrante : ComponentBase
         __builder.OpenComponent<global::MatBlazor.MatH6>(7);
         __builder.AddAttribute(8, "class", "palestrante-nome");
         __builder.AddAttribute(9, "ChildContent", (global::Microsoft.AspNetCore.Components.RenderFragment)((__builder2) => {
-            // The cast to IdNomeDTO picks the Nome exposed through that type, which is not
-            // necessarily a Nome declared on PalestranteDTO itself.
-            __builder2.AddContent(10, ((IdNomeDTO)palestrante).Nome);
+            __builder2.AddContent(10, palestrante.Nome);
         }
         ));
         __builder.CloseComponent();

@@ -41,7 +41,7 @@ public class CalvetroPlaylist : CalvetroPage
         // This replaces the Midias list on the playlist object the parent passed in, so the parent
         // sees the new list as well. The Id.Value read throws if the playlist has no Id.
         playlist.Midias = await Get<List<MidiaDTO>>("MidiaPlaylist", "Listar",
-            new ChaveValorDTO("PlaylistId", ((IdNomeDTO)playlist).Id.Value));
+            new ChaveValorDTO("PlaylistId", playlist.Id.Value));
     }
 
     protected override void BuildRenderTree(RenderTreeBuilder __builder)
@@ -51,7 +51,7 @@ public class CalvetroPlaylist : CalvetroPage
         __builder.OpenComponent<global::MatBlazor.MatH5>(2);
         __builder.AddAttribute(3, "class", "titulo-playlist");
         __builder.AddAttribute(4, "ChildContent", (global::Microsoft.AspNetCore.Components.RenderFragment)((__builder2) => {
-            __builder2.AddContent(5, ((IdNomeDTO)playlist).Nome);
+            __builder2.AddContent(5, playlist.Nome);
             __builder2.AddContent(6, ": ");
             __builder2.AddContent(7, playlist.Descricao);
         }
@@ -66,7 +66,7 @@ public class CalvetroPlaylist : CalvetroPage
             // position in the list.
             __builder.OpenComponent<global::Calvetro.Club.Web.Components.CalvetroVideoCard>(8);
             __builder.AddAttribute(9, "midia", midia);
-            __builder.AddAttribute(10, "playlistId", ((IdNomeDTO)playlist).Id);
+            __builder.AddAttribute(10, "playlistId", playlist.Id);
             __builder.AddAttribute(11, "cursoId", cursoId);
             __builder.CloseComponent();
         }

@@ -37,7 +37,7 @@ public class CalvetroProximaAula : CalvetroPage
     {
         // Uses the fetched media's own PlaylistId, which can differ from the playlistId parameter.
         // Passing true forces a full page reload.
-        NavigationManager.NavigateTo($"/midia/detalhe/{((IdNomeDTO)midia).Id}/{midia.PlaylistId}/{cursoId}", true);
+        NavigationManager.NavigateTo($"/midia/detalhe/{midia.Id}/{midia.PlaylistId}/{cursoId}", true);
     }
 
     protected override async Task OnInitializedAsync()
@@ -60,7 +60,7 @@ public class CalvetroProximaAula : CalvetroPage
     {
         // The card is only drawn when the API returned a media with an Id. If Get returns null,
         // this line throws.
-        if (((IdNomeDTO)midia).Id.HasValue)
+        if (midia.Id.HasValue)
         {
             __builder.OpenComponent<global::MatBlazor.MatCard>(0);
             __builder.AddAttribute(1, "onclick", new Action(HandleCardClick));
@@ -86,7 +86,7 @@ public class CalvetroProximaAula : CalvetroPage
                     __builder3.AddMarkupContent(18, "\n                        ");
                     __builder3.OpenComponent<global::MatBlazor.MatCaption>(19);
                     __builder3.AddAttribute(20, "ChildContent", (global::Microsoft.AspNetCore.Components.RenderFragment)((__builder4) => {
-                        __builder4.AddContent(21, ((IdNomeDTO)midia).Nome);
+                        __builder4.AddContent(21, midia.Nome);
                     }
                     ));
                     __builder3.CloseComponent();
@@ -98,7 +98,7 @@ public class CalvetroProximaAula : CalvetroPage
                     __builder3.AddAttribute(26, "width", "100%");
                     __builder3.AddAttribute(27, "height", "120");
                     // The URL is placed in an iframe src as returned by the API.
-                    __builder3.AddAttribute(28, "src", ((BlocoMidiaDTO)midia).URL);
+                    __builder3.AddAttribute(28, "src", midia.URL);
                     __builder3.AddAttribute(29, "title", "YouTube video player");
                     __builder3.AddAttribute(30, "frameborder", "0");
                     __builder3.AddAttribute(31, "allow", "accelerometer; autoplay; clipboard-write; encrypted-media; gyroscope; picture-in-picture; web-share");

@@ -20,7 +20,7 @@ public class CalvetroTag : ComponentBase
         __builder.OpenComponent<global::MatBlazor.MatChip>(0);
         __builder.AddAttribute(1, "class", "tags");
         // Tag must be set before rendering, because a null Tag throws here.
-        __builder.AddAttribute(2, "Label", ((IdNomeDTO)Tag).Nome);
+        __builder.AddAttribute(2, "Label", Tag.Nome);
         __builder.CloseComponent();
         __builder.AddMarkupContent(3, "\n\n\n");
         __builder.AddMarkupContent(4, @"<style>

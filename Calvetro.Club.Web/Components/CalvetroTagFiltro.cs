@@ -40,7 +40,7 @@ public class CalvetroTagFiltro : ComponentBase
         {
             __builder.OpenComponent<global::MatBlazor.MatChip>(3);
             __builder.AddAttribute(4, "class", "mt-1");
-            __builder.AddAttribute(5, "Label", ((IdNomeDTO)tag).Nome);
+            __builder.AddAttribute(5, "Label", tag.Nome);
             __builder.AddAttribute(6, "TrailingIcon", "clear");
             // The parent must remove the tag and re-render, because this component keeps no state
             // of its own.

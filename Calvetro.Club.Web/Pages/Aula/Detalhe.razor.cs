@@ -59,8 +59,7 @@ public class Detalhe : CalvetroPage
         builder.OpenElement(12, "div");
         builder.AddAttribute(13, "class", "mat-layout-grid-cell-span-4");
         builder.OpenComponent<CalvetroMuralMensagensExpansivel>(14);
-        // The wall takes a nullable id, so the int is cast to match that parameter type.
-        builder.AddAttribute(15, "midiaId", (int?)Id);
+        builder.AddAttribute(15, "midiaId", Id);
         builder.CloseComponent();
         builder.AddMarkupContent(16, "\n            ");
         builder.OpenComponent<CalvetroProximaAula>(17);
