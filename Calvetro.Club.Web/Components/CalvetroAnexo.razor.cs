@@ -70,8 +70,7 @@ public class CalvetroAnexo : CalvetroPage
 
     protected override async Task OnInitializedAsync()
     {
-        var tokenLocalStorage = await localStorage.GetItemAsync<string>("tokenJWT");
-        Token = tokenLocalStorage;
+        Token = await localStorage.GetItemAsync<string>("tokenJWT");
         service = new CalvetroService(_httpClient, _configuration, Token);
         // The token and service are set up first because the listing call needs them.
         await AoInicializar(recursoId);

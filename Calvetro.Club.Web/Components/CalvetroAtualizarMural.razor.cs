@@ -59,8 +59,7 @@ public class CalvetroAtualizarMural : CalvetroPage
 
     protected override async Task OnInitializedAsync()
     {
-        var tokenLocalStorage = await localStorage.GetItemAsync<string>("tokenJWT");
-        Token = tokenLocalStorage;
+        Token = await localStorage.GetItemAsync<string>("tokenJWT");
         service = new CalvetroService(_httpClient, _configuration, Token);
     }
 

@@ -36,11 +36,9 @@ namespace Calvetro.Club.Web.Components
 
         protected override async Task OnInitializedAsync()
         {
-            var tokenJWT = await localStorage.GetItemAsync<string>("tokenJWT");
-            Token = tokenJWT;
+            Token = await localStorage.GetItemAsync<string>("tokenJWT");
             service = new Services.CalvetroService(_httpClient, _configuration, Token);
-            var modulo = await JSRuntime.InvokeAsync<IJSObjectReference>("import", "./js/BotaoInscricao.js");
-            _jsModule = modulo;
+            _jsModule = await JSRuntime.InvokeAsync<IJSObjectReference>("import", "./js/BotaoInscricao.js");
         }
 
         protected override async Task OnAfterRenderAsync(bool firstRender)

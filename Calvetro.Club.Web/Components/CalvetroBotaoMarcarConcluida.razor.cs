@@ -17,16 +17,13 @@ namespace Calvetro.Club.Web.Components
         [Inject] private HttpClient _httpClient { get; set; }
         protected override async Task OnInitializedAsync()
         {
-            var tokenJWT = await localStorage.GetItemAsync<string>("tokenJWT");
-            Token = tokenJWT;
+            Token = await localStorage.GetItemAsync<string>("tokenJWT");
             service = new Services.CalvetroService(_httpClient, _configuration, Token);
         }
 
         private async Task HandleClickBotao()
         {
-            var retorno = await Post<bool>("UsuarioMidia", "Salvar", eSituacaoProgresso.Concluida, new ChaveValorDTO("MidiaId", Id!.Value));
-
-            this.retorno = retorno;
+            retorno = await Post<bool>("UsuarioMidia", "Salvar", eSituacaoProgresso.Concluida, new ChaveValorDTO("MidiaId", Id!.Value));
         }
 
         public bool retorno { get; set; }

@@ -30,8 +30,7 @@ namespace Calvetro.Club.Web.Components
 
         protected override async Task OnInitializedAsync()
         {
-            string token = await localStorage.GetItemAsync<string>("tokenJWT");
-            Token = token;
+            Token = await localStorage.GetItemAsync<string>("tokenJWT");
             service = new CalvetroService(_httpClient, _configuration, Token);
             await AoInicializar(midiaId);
         }

@@ -113,8 +113,7 @@ namespace Calvetro.Club.Web.Components
         /// </summary>
         protected override async Task OnInitializedAsync()
         {
-            var tempToken = await localStorage.GetItemAsync<string>("tokenJWT");
-            Token = tempToken;
+            Token = await localStorage.GetItemAsync<string>("tokenJWT");
             service = new CalvetroService(_httpClient, _configuration, Token);
 
             tituloService.Titulo = Tipo == eEventoTipo.Futuro? "Eventos Futuros" : "Eventos Passados";

@@ -85,8 +85,7 @@ namespace Calvetro.Club.Web.Components
         /// </summary>
         protected override async Task OnInitializedAsync()
         {
-            var tempToken = await localStorage.GetItemAsync<string>("tokenJWT");
-            Token = tempToken;
+            Token = await localStorage.GetItemAsync<string>("tokenJWT");
             service = new CalvetroService(_httpClient, _configuration, Token);
         }
 

@@ -137,8 +137,7 @@ namespace Calvetro.Club.Web.Components
 
         protected override async Task OnInitializedAsync()
         {
-            var tempToken = await localStorage.GetItemAsync<string>("tokenJWT");
-            Token = tempToken;
+            Token = await localStorage.GetItemAsync<string>("tokenJWT");
             service = new CalvetroService(_httpClient, _configuration, Token);
         }
 

@@ -30,8 +30,7 @@ public class CalvetroPlaylist : CalvetroPage
     {
         // The service is built from the stored token, so it has to exist before AoInicializar
         // issues its request.
-        string token = await localStorage.GetItemAsync<string>("tokenJWT");
-        Token = token;
+        Token = await localStorage.GetItemAsync<string>("tokenJWT");
         service = new CalvetroService(_httpClient, _configuration, Token);
         await AoInicializar();
     }

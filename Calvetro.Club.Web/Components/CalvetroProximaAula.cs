@@ -42,8 +42,7 @@ public class CalvetroProximaAula : CalvetroPage
 
     protected override async Task OnInitializedAsync()
     {
-        string token = await localStorage.GetItemAsync<string>("tokenJWT");
-        Token = token;
+        Token = await localStorage.GetItemAsync<string>("tokenJWT");
         service = new CalvetroService(_httpClient, _configuration, Token);
         await AoInicializar(midiaId, playlistId, cursoId);
     }

@@ -65,8 +65,7 @@ public class Cadastro : CalvetroPage
     {
         // The token is read from local storage before the service is built, so each request
         // carries whatever token the member last stored.
-        var tokenLocalStorage = await localStorage.GetItemAsync<string>("tokenJWT");
-        Token = tokenLocalStorage;
+        Token = await localStorage.GetItemAsync<string>("tokenJWT");
         service = new CalvetroService(_httpClient, _configuration, Token);
     }
 

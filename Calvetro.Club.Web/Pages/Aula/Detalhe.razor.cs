@@ -76,8 +76,7 @@ public class Detalhe : CalvetroPage
     protected override async Task OnInitializedAsync()
     {
         // The service must exist before AoInicializar, since the fetch goes through it.
-        var tokenLocalStorage = await localStorage.GetItemAsync<string>("tokenJWT");
-        Token = tokenLocalStorage;
+        Token = await localStorage.GetItemAsync<string>("tokenJWT");
         service = new CalvetroService(_httpClient, _configuration, Token);
         await AoInicializar(Id);
     }

@@ -65,8 +65,7 @@ public class Lista : CalvetroPage
 
     protected override async Task OnInitializedAsync()
     {
-        var tokenLocalStorage = await localStorage.GetItemAsync<string>("tokenJWT");
-        Token = tokenLocalStorage;
+        Token = await localStorage.GetItemAsync<string>("tokenJWT");
         service = new CalvetroService(_httpClient, _configuration, Token);
     }
 

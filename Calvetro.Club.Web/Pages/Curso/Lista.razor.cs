@@ -29,8 +29,7 @@ namespace Calvetro.Club.Web.Pages.Curso
 
         protected override async Task OnInitializedAsync()
         {
-            var jwtToken = await localStorage.GetItemAsync<string>("tokenJWT");
-            Token = jwtToken;
+            Token = await localStorage.GetItemAsync<string>("tokenJWT");
             service = new(_httpClient, _configuration, Token);
             tituloService.Titulo = "Cursos";
         }

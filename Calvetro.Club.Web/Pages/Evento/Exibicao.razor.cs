@@ -24,8 +24,7 @@ namespace Calvetro.Club.Web.Pages.Evento
 
         protected override async Task OnInitializedAsync()
         {
-            var jwtToken = await localStorage.GetItemAsync<string>("tokenJWT");
-            Token = jwtToken;
+            Token = await localStorage.GetItemAsync<string>("tokenJWT");
             service = new(_httpClient, _configuration, Token);
             isEvento = true;
             await AoInicializar(Id, isEvento);
