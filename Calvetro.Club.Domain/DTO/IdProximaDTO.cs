@@ -66,30 +66,30 @@ public class IdProximaDTO : CalvetroDTO
 
             ValidateAgrupamentos(IdsComDoisDirecionamentos, IdsSemDirecionamentos);
 
-            var listaOrdenada = listaDesordenada.ToList();
+            var elementos = listaDesordenada.ToList();
 
-            var listaOrdenada2 = new IdProximaDTO[listaOrdenada.Count];
+            var listaOrdenada = new IdProximaDTO[elementos.Count];
 
             int anteriorId = 0;
-            var i = listaOrdenada.Count - 1;
-            while (listaOrdenada2.Any(x => x is null) || i == 0)
+            var i = elementos.Count - 1;
+            while (listaOrdenada.Any(x => x is null) || i == 0)
             {
                 if (anteriorId == 0)
                 {
-                    listaOrdenada2[i] = listaOrdenada.Where(x => x.ProximaId == null || x.ProximaId == 0).FirstOrDefault() ?? throw new System.ComponentModel.DataAnnotations.ValidationException("Os apontamentos formam um ciclo.");
-                    listaOrdenada2[i].Ordem = i + 1;
-                    anteriorId = listaOrdenada2[i].Id;
+                    listaOrdenada[i] = elementos.Where(x => x.ProximaId == null || x.ProximaId == 0).FirstOrDefault() ?? throw new System.ComponentModel.DataAnnotations.ValidationException("Os apontamentos formam um ciclo.");
+                    listaOrdenada[i].Ordem = i + 1;
+                    anteriorId = listaOrdenada[i].Id;
                     i--;
                 }
                 else
                 {
-                    listaOrdenada2[i] = listaOrdenada.Where(x => x.ProximaId == anteriorId).FirstOrDefault() ?? throw new System.ComponentModel.DataAnnotations.ValidationException("Os apontamentos formam um ciclo.");
-                    listaOrdenada2[i].Ordem = i + 1;
-                    anteriorId = listaOrdenada2[i].Id;
+                    listaOrdenada[i] = elementos.Where(x => x.ProximaId == anteriorId).FirstOrDefault() ?? throw new System.ComponentModel.DataAnnotations.ValidationException("Os apontamentos formam um ciclo.");
+                    listaOrdenada[i].Ordem = i + 1;
+                    anteriorId = listaOrdenada[i].Id;
                     i--;
                 }
             }
-            return listaOrdenada2.ToList();            
+            return listaOrdenada.ToList();            
         }
         catch (System.ComponentModel.DataAnnotations.ValidationException)
         {
@@ -121,17 +121,17 @@ public class IdProximaDTO : CalvetroDTO
 
             ValidateAgrupamentos(IdsComDoisDirecionamentos, IdsSemDirecionamentos);
 
-            var listaOrdenada = listaDesordenada.ToList();
-            var listaOrdenada2 = new IdProximaDTO[listaOrdenada.Count];
+            var elementos = listaDesordenada.ToList();
+            var listaOrdenada = new IdProximaDTO[elementos.Count];
             var i = 0;
-            foreach (var item in listaOrdenada)
+            foreach (var item in elementos)
             {
-                listaOrdenada2[i] = item;
-                listaOrdenada2[i].Ordem = i + 1;
+                listaOrdenada[i] = item;
+                listaOrdenada[i].Ordem = i + 1;
                 i++;
             }
 
-            return listaOrdenada2.ToList();
+            return listaOrdenada.ToList();
         }
         catch (System.ComponentModel.DataAnnotations.ValidationException)
         {

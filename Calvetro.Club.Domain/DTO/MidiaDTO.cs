@@ -53,9 +53,8 @@ namespace Calvetro.Club.Domain.DTO
         public void ExibirBotaoAssistir(string FusoHorario)
         {
             var dataAtual = DateHelper.Safe(DateTime.UtcNow, FusoHorario);
-            // Despite the name, this span is 90 minutes.
-            var tresHoras = new TimeSpan(0, 90, 0);
-            var dataAtualMais = dataAtual.Add(tresHoras);
+            var noventaMinutos = new TimeSpan(0, 90, 0);
+            var dataAtualMais = dataAtual.Add(noventaMinutos);
 
             BotaoAssistir = dataAtualMais >= Data;
         }
@@ -68,10 +67,10 @@ namespace Calvetro.Club.Domain.DTO
         {
             var dataAtual = DateHelper.Safe(DateTime.UtcNow, FusoHorario);
             var cincoMinutos = new TimeSpan(0, 5, 00);
-            var quarentaecincoMiutos = new TimeSpan(0, 45, 00);
+            var quarentaECincoMinutos = new TimeSpan(0, 45, 00);
             var diferenca = dataAtual - Data;
 
-            LabelAoVivo = diferenca >= -cincoMinutos && diferenca <= quarentaecincoMiutos;
+            LabelAoVivo = diferenca >= -cincoMinutos && diferenca <= quarentaECincoMinutos;
         }
     }
 

@@ -10,12 +10,12 @@ namespace Calvetro.Club.Domain.DTO
 
         public SpotterEnvioDTO()
         {
-            // Despite the name, this is today's date one month back; the day is forced to 01
-            // below. For example, on 2024-03-15 this gives 2024-2-01 to 2024-3-01.
-            var primeiroDiaMesPassado = DateTime.Now.AddMonths(-1);
+            // Today's date one month back; the day is forced to 01 below. For example, on
+            // 2024-03-15 this gives 2024-2-01 to 2024-3-01.
+            var mesPassado = DateTime.Now.AddMonths(-1);
 
             // Month is not zero-padded.
-            DataInicial = $"{primeiroDiaMesPassado.Year}-{primeiroDiaMesPassado.Month}-01";
+            DataInicial = $"{mesPassado.Year}-{mesPassado.Month}-01";
             DataFinal = $"{DateTime.Now.Year}-{DateTime.Now.Month}-01";
         }
     }

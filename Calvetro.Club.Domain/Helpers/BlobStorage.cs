@@ -9,15 +9,15 @@ namespace Calvetro.Club.Domain.Helpers;
 
 public class BlobStorage
 {
-    readonly string ACCESS_KEY;
+    readonly string CONNECTION_STRING;
     const string CONTAINER = "calvetro-club";
 
     public BlobStorage(IConfiguration config)
     {
-        ACCESS_KEY = config.GetConnectionString("BlobStorage");
+        CONNECTION_STRING = config.GetConnectionString("BlobStorage");
     }
 
-    CloudBlobClient GetBlobClient => CloudStorageAccount.Parse(ACCESS_KEY).CreateCloudBlobClient();
+    CloudBlobClient GetBlobClient => CloudStorageAccount.Parse(CONNECTION_STRING).CreateCloudBlobClient();
 
     public async Task<string> SetBlobByName(string blobName, byte[] bytes)
     {
