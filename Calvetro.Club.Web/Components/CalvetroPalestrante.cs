@@ -33,18 +33,18 @@ public class CalvetroPalestrante : ComponentBase
         __builder.AddAttribute(5, "class", "img-palestrante");
         __builder.CloseElement();
         __builder.AddMarkupContent(6, "\n    ");
-        __builder.OpenComponent<global::MatBlazor.MatH6>(7);
+        __builder.OpenComponent<MatH6>(7);
         __builder.AddAttribute(8, "class", "palestrante-nome");
-        __builder.AddAttribute(9, "ChildContent", (global::Microsoft.AspNetCore.Components.RenderFragment)((__builder2) => {
+        __builder.AddAttribute(9, "ChildContent", (RenderFragment)((__builder2) => {
             __builder2.AddContent(10, palestrante.Nome);
         }
         ));
         __builder.CloseComponent();
         __builder.AddMarkupContent(11, "\n    ");
         __builder.OpenElement(12, "div");
-        __builder.OpenComponent<global::MatBlazor.MatCaption>(13);
+        __builder.OpenComponent<MatCaption>(13);
         __builder.AddAttribute(14, "class", "palestrante-especialidade");
-        __builder.AddAttribute(15, "ChildContent", (global::Microsoft.AspNetCore.Components.RenderFragment)((__builder2) => {
+        __builder.AddAttribute(15, "ChildContent", (RenderFragment)((__builder2) => {
             __builder2.AddContent(16, palestrante.Especialidade);
         }
         ));
@@ -60,9 +60,9 @@ public class CalvetroPalestrante : ComponentBase
         __builder.CloseElement();
         __builder.CloseElement();
         __builder.AddMarkupContent(23, "\n    ");
-        __builder.OpenComponent<global::MatBlazor.MatCaption>(24);
+        __builder.OpenComponent<MatCaption>(24);
         __builder.AddAttribute(25, "class", "text-center");
-        __builder.AddAttribute(26, "ChildContent", (global::Microsoft.AspNetCore.Components.RenderFragment)((__builder2) => {
+        __builder.AddAttribute(26, "ChildContent", (RenderFragment)((__builder2) => {
             __builder2.AddContent(27, palestrante.Descricao);
         }
         ));

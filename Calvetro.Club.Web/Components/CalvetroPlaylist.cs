@@ -47,9 +47,9 @@ public class CalvetroPlaylist : CalvetroPage
     {
         __builder.OpenElement(0, "div");
         __builder.AddAttribute(1, "class", "div-playlist");
-        __builder.OpenComponent<global::MatBlazor.MatH5>(2);
+        __builder.OpenComponent<MatH5>(2);
         __builder.AddAttribute(3, "class", "titulo-playlist");
-        __builder.AddAttribute(4, "ChildContent", (global::Microsoft.AspNetCore.Components.RenderFragment)((__builder2) => {
+        __builder.AddAttribute(4, "ChildContent", (RenderFragment)((__builder2) => {
             __builder2.AddContent(5, playlist.Nome);
             __builder2.AddContent(6, ": ");
             __builder2.AddContent(7, playlist.Descricao);
@@ -63,7 +63,7 @@ public class CalvetroPlaylist : CalvetroPage
         {
             // Every card reuses sequence 8 and has no key, so Blazor matches cards by their
             // position in the list.
-            __builder.OpenComponent<global::Calvetro.Club.Web.Components.CalvetroVideoCard>(8);
+            __builder.OpenComponent<CalvetroVideoCard>(8);
             __builder.AddAttribute(9, "midia", midia);
             __builder.AddAttribute(10, "playlistId", playlist.Id);
             __builder.AddAttribute(11, "cursoId", cursoId);

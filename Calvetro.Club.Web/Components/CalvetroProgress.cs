@@ -16,7 +16,7 @@ public class CalvetroProgress : ComponentBase
 {
     protected override void BuildRenderTree(RenderTreeBuilder __builder)
     {
-        __builder.OpenComponent<global::MatBlazor.MatProgressBar>(0);
+        __builder.OpenComponent<MatProgressBar>(0);
         __builder.AddAttribute(1, "id", "my-progress-bar");
         __builder.AddAttribute(2, "class", "mat-progress-bar");
         // MatProgressBar takes a fraction between 0 and 1, not a percentage.

@@ -61,11 +61,11 @@ public class CalvetroProximaAula : CalvetroPage
         // this line throws.
         if (midia.Id.HasValue)
         {
-            __builder.OpenComponent<global::MatBlazor.MatCard>(0);
+            __builder.OpenComponent<MatCard>(0);
             __builder.AddAttribute(1, "onclick", new Action(HandleCardClick));
-            __builder.AddAttribute(2, "ChildContent", (global::Microsoft.AspNetCore.Components.RenderFragment)((__builder2) => {
-                __builder2.OpenComponent<global::MatBlazor.MatCardContent>(3);
-                __builder2.AddAttribute(4, "ChildContent", (global::Microsoft.AspNetCore.Components.RenderFragment)((__builder3) => {
+            __builder.AddAttribute(2, "ChildContent", (RenderFragment)((__builder2) => {
+                __builder2.OpenComponent<MatCardContent>(3);
+                __builder2.AddAttribute(4, "ChildContent", (RenderFragment)((__builder3) => {
                     __builder3.OpenElement(5, "div");
                     __builder3.AddAttribute(6, "class", "mat-layout-grid");
                     __builder3.OpenElement(7, "div");
@@ -75,16 +75,16 @@ public class CalvetroProximaAula : CalvetroPage
                     __builder3.AddAttribute(11, "class", "mat-layout-grid-cell-span-5");
                     __builder3.AddAttribute(12, "align", "right");
                     __builder3.AddAttribute(13, "style", "margin-right: -10px");
-                    __builder3.OpenComponent<global::MatBlazor.MatH6>(14);
+                    __builder3.OpenComponent<MatH6>(14);
                     __builder3.AddAttribute(15, "class", "titulo-card");
-                    __builder3.AddAttribute(16, "ChildContent", (global::Microsoft.AspNetCore.Components.RenderFragment)((__builder4) => {
+                    __builder3.AddAttribute(16, "ChildContent", (RenderFragment)((__builder4) => {
                         __builder4.AddMarkupContent(17, "Próxima aula");
                     }
                     ));
                     __builder3.CloseComponent();
                     __builder3.AddMarkupContent(18, "\n                        ");
-                    __builder3.OpenComponent<global::MatBlazor.MatCaption>(19);
-                    __builder3.AddAttribute(20, "ChildContent", (global::Microsoft.AspNetCore.Components.RenderFragment)((__builder4) => {
+                    __builder3.OpenComponent<MatCaption>(19);
+                    __builder3.AddAttribute(20, "ChildContent", (RenderFragment)((__builder4) => {
                         __builder4.AddContent(21, midia.Nome);
                     }
                     ));

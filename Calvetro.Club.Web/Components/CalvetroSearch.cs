@@ -63,16 +63,16 @@ public class CalvetroSearch<TItem> : ComponentBase
         // maxlength stops input at 100 characters, so the warning below appears exactly at that
         // limit.
         __builder.AddAttribute(8, "maxlength", "100");
-        __builder.AddAttribute(9, "value", Microsoft.AspNetCore.Components.BindConverter.FormatValue(searchText));
+        __builder.AddAttribute(9, "value", BindConverter.FormatValue(searchText));
         // The bound value only updates on change (blur or Enter), not on every keystroke.
-        __builder.AddAttribute(10, "onchange", Microsoft.AspNetCore.Components.EventCallback.Factory.CreateBinder(this, __value => searchText = __value, searchText));
+        __builder.AddAttribute(10, "onchange", EventCallback.Factory.CreateBinder(this, __value => searchText = __value, searchText));
         __builder.SetUpdatesAttributeName("value");
         __builder.CloseElement();
         __builder.AddMarkupContent(11, "\n        ");
         __builder.OpenElement(12, "button");
         __builder.AddAttribute(13, "id", "btn");
         __builder.AddAttribute(14, "class", "btn btn-primary");
-        __builder.AddAttribute(15, "onclick", Microsoft.AspNetCore.Components.EventCallback.Factory.Create<Microsoft.AspNetCore.Components.Web.MouseEventArgs>(this, Pesquisar));
+        __builder.AddAttribute(15, "onclick", EventCallback.Factory.Create<Microsoft.AspNetCore.Components.Web.MouseEventArgs>(this, Pesquisar));
         __builder.AddContent(16, "Buscar");
         __builder.CloseElement();
         __builder.CloseElement();

@@ -68,7 +68,7 @@ public class CalvetroTab : CalvetroPage
 
     protected override void BuildRenderTree(RenderTreeBuilder __builder)
     {
-        __builder.OpenComponent<global::MatBlazor.MatTabGroup>(0);
+        __builder.OpenComponent<MatTabGroup>(0);
         __builder.AddAttribute(1, "ActiveIndex", activeTabIndex);
         __builder.AddAttribute(2, "id", "tab-group");
         // This list always contains index 0, so the class depends only on the flag. The tab bar is
@@ -76,17 +76,17 @@ public class CalvetroTab : CalvetroPage
         __builder.AddAttribute(3, "class", 
               tabs.Any(tab => tab.index == 0) && AbaRecomendacoesInvisible ?
              "sem-aba-recomendacoes div-tab-group" : "aba-recomendacoes div-tab-group");
-        __builder.AddAttribute(4, "ChildContent", (global::Microsoft.AspNetCore.Components.RenderFragment)((__builder2) => {
+        __builder.AddAttribute(4, "ChildContent", (RenderFragment)((__builder2) => {
             foreach (var tab in tabs)
             {
-                __builder2.OpenComponent<global::MatBlazor.MatTab>(5);
+                __builder2.OpenComponent<MatTab>(5);
                 // Each lambda captures its own loop variable, since foreach variables are scoped
                 // per iteration.
-                __builder2.AddAttribute(6, "onclick", Microsoft.AspNetCore.Components.EventCallback.Factory.Create<Microsoft.AspNetCore.Components.Web.MouseEventArgs>(this, () => this.NavigatetoPage(tab.url, tab.index)));
+                __builder2.AddAttribute(6, "onclick", EventCallback.Factory.Create<MouseEventArgs>(this, () => this.NavigatetoPage(tab.url, tab.index)));
                 // The element ids depend on the tab index, so the order of the list matters.
                 __builder2.AddAttribute(7, "id", tab.index == 3 ? "inline-tooltip" : (tab.index == 0 ? "id-invisible" : ""));
                 __builder2.AddAttribute(8, "class", tab.index == 0 && AbaRecomendacoesInvisible ? "invisible-class" : "");
-                __builder2.AddAttribute(9, "LabelContent", (global::Microsoft.AspNetCore.Components.RenderFragment)((__builder3) => {
+                __builder2.AddAttribute(9, "LabelContent", (RenderFragment)((__builder3) => {
                     __builder3.AddContent(10, tab.Label);
                 }
                 ));

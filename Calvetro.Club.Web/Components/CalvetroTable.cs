@@ -21,14 +21,14 @@ public class CalvetroTable : ComponentBase
         __builder.AddAttribute(3, "Items", produtos);
         __builder.AddAttribute(4, "class", "mat-elevation-z5");
         __builder.AddAttribute(5, "ShowPaging", false);
-        __builder.AddAttribute(6, "MatTableHeader", new Microsoft.AspNetCore.Components.RenderFragment(__builder2 => {
+        __builder.AddAttribute(6, "MatTableHeader", new RenderFragment(__builder2 => {
             __builder2.AddMarkupContent(7, "<th>Id</th>\n            ");
             __builder2.AddMarkupContent(8, "<th>Produto</th>\n            ");
             __builder2.AddMarkupContent(9, "<th>Quantidade</th>\n            ");
             __builder2.AddMarkupContent(10, "<th>Valor</th>");
         }
         ));
-        __builder.AddAttribute(11, "MatTableRow", new Microsoft.AspNetCore.Components.RenderFragment<Calvetro.Club.Web.Classes.Produto>(context => __builder2 => {
+        __builder.AddAttribute(11, "MatTableRow", new RenderFragment<Produto>(context => __builder2 => {
             __builder2.OpenElement(12, "td");
             __builder2.AddContent(13, context.ProdutoId);
             __builder2.CloseElement();

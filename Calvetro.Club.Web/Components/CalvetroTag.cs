@@ -17,7 +17,7 @@ public class CalvetroTag : ComponentBase
 
     protected override void BuildRenderTree(RenderTreeBuilder __builder)
     {
-        __builder.OpenComponent<global::MatBlazor.MatChip>(0);
+        __builder.OpenComponent<MatChip>(0);
         __builder.AddAttribute(1, "class", "tags");
         // Tag must be set before rendering, because a null Tag throws here.
         __builder.AddAttribute(2, "Label", Tag.Nome);

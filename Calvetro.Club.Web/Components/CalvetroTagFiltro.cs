@@ -38,13 +38,13 @@ public class CalvetroTagFiltro : ComponentBase
         // A null tags list throws here.
         foreach (var tag in tags)
         {
-            __builder.OpenComponent<global::MatBlazor.MatChip>(3);
+            __builder.OpenComponent<MatChip>(3);
             __builder.AddAttribute(4, "class", "mt-1");
             __builder.AddAttribute(5, "Label", tag.Nome);
             __builder.AddAttribute(6, "TrailingIcon", "clear");
             // The parent must remove the tag and re-render, because this component keeps no state
             // of its own.
-            __builder.AddAttribute(7, "TrailingIconClick", Microsoft.AspNetCore.Components.EventCallback.Factory.Create<global::MatBlazor.MatChip>(this, () => HandleClickRemoverTag(tag)));
+            __builder.AddAttribute(7, "TrailingIconClick", EventCallback.Factory.Create<MatChip>(this, () => HandleClickRemoverTag(tag)));
             __builder.CloseComponent();
         }
 
